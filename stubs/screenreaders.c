@@ -5,18 +5,13 @@
 #include <string.h>
 
 void *FindWindow(const char *ClassName, const char *WindowName) {
-	const char *Windows = getenv("STUB_WINDOWS");
-	size_t ClassLength = strlen(ClassName), NameLength = strlen(WindowName);
+	char Wanted[512], Windows[4096];
+	const char *Open = getenv("STUB_WINDOWS");
 	long Handle = 1;
-	while(Windows && *Windows) {
-		const char *End = strchr(Windows, ';');
-		size_t Length = End ? (size_t)(End - Windows) : strlen(Windows);
-		if(Length == ClassLength + 1 + NameLength && !strncmp(Windows, ClassName, ClassLength)
-			&& Windows[ClassLength] == '/' && !strncmp(Windows + ClassLength + 1, WindowName, NameLength)) {
-			return (void *)Handle;
-		}
-		Handle++;
-		Windows = End ? End + 1 : NULL;
+	snprintf(Wanted, sizeof Wanted, "%s/%s", ClassName, WindowName);
+	snprintf(Windows, sizeof Windows, "%s", Open ? Open : "");
+	for(char *Entry = strtok(Windows, ";"); Entry; Entry = strtok(NULL, ";"), Handle++) {
+		if(!strcmp(Entry, Wanted)) return (void *)Handle;
 	}
 	return NULL;
 }
