@@ -52,19 +52,15 @@ namespace Delight.Speech {
 			// JAWS is detected by its main window; both the standard and the home-use titles are
 			// tried.
 			var hWnd = FindWindow("JFWUI2", "JAWS");
-			// Casting the handle to int would overflow on 64-bit if a handle exceeded 32 bits;
-			// only zero versus nonzero matters here.
-			int ptr = (int)hWnd;
-			if(ptr != 0) {
+			if(hWnd != IntPtr.Zero) {
 				return true;
 			} else {
-				if(ptr == 0) {
+				if(hWnd == IntPtr.Zero) {
 					hWnd = FindWindow("JFWUI2", "JAWS Home Use");
-					ptr = (int)hWnd;
-					if(ptr != 0) {
+					if(hWnd != IntPtr.Zero) {
 						return true;
 					} else {
-						if(ptr == 0) {
+						if(hWnd == IntPtr.Zero) {
 							return false;
 						}
 					}
@@ -185,11 +181,10 @@ namespace Delight.Speech {
 		public static bool IsRunning() {
 			// Window-Eyes is detected through its external-control window.
 			var hWnd = FindWindow("GWMExternalControl", "External Control");
-			int ptr = (int)hWnd;
-			if(ptr != 0) {
+			if(hWnd != IntPtr.Zero) {
 				return true;
 			} else {
-				if(ptr == 0) {
+				if(hWnd == IntPtr.Zero) {
 					return false;
 				}
 			}
